@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class Tutorial : MonoBehaviour
+{
+	public Tutorial() {}
+	
+	// Use this for initialization
+	void Start () {
+		// Only this component's presence in the scene switches the tutorial on.
+		TutorialManager.StartTutorial();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}
