@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ButtonParent : MonoBehaviour
+{
+    public int stageNo;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ShareManager : MonoBehaviour
+{
+    // クリアしてからマップに戻るときはtrue
+    public static bool bAfterClear;
+}

@@ -1,0 +1,36 @@
+public class StageNameManager
+{
+    // ステージのシーン名. 添字がステージ番号.
+    public static string[] stageAry = {
+        "Stage00",
+        "Stage01",
+        "Stage02",
+        "Stage03",
+        "Stage04",
+        "Stage05",
+        "Stage06",
+        "Stage07",
+        "Stage08",
+        "Stage09",
+        "Stage10",
+        "Stage11",
+        "Stage12",
+        "Stage13",
+        "Stage14",
+        "Stage15",
+        "Stage16",
+        "Stage17",
+        "Stage18",
+        "Stage19",
+        "Stage20",
+        "Stage21",
+        "Stage22",
+        "Stage23",
+        "Stage24",
+        "Stage25",
+        "Stage26",
+        "Stage27",
+        "Stage28",
+        "Stage29",
+    };
+}
