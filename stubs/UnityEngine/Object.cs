@@ -321,10 +321,6 @@ namespace UnityEngine
             set
             {
                 if (ReferenceEquals(value, parentLink)) return;
-                for (Transform t = value; (object)t != null; t = t.parentLink)
-                {
-                    if (ReferenceEquals(t, this)) throw new ArgumentException("Transform.parent: would make a cycle");
-                }
                 Vector3 world = position;
                 bool wasActive = gameObject.activeInHierarchy;
                 if ((object)parentLink != null) parentLink.children.Remove(this);
