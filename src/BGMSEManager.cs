@@ -18,6 +18,7 @@ public class BGMSEManager : MonoBehaviour
 		col1Count = 1;
 		col2Count = 1;
 		col3Count = 1;
+		volume = GetVolume();
 	}
 
 	void InitializeVolume(float v) {

@@ -62,6 +62,17 @@ public class PlayTests : GameTest
     }
 
     [Fact]
+    public void TheUfoGetsItsFullSpeedBackSecondsAfterAPull()
+    {
+        PlayerPrefs.SetInt("Stage1", 1);
+        OpenStage(1);
+        Run("touch began 540 960", "frames 40", "contact Light Target", "frames 1");
+        Run("touch ended 540 960", "part Light Target", "frames 240");
+        Run("touch began 540 960", "frames 1", "touch moved 601 960", "frames 1");
+        Assert.Equal(5.0f * decel, Velocity("UFO").x, 0.01f);
+    }
+
+    [Fact]
     public void HitsPlayTheSoundsOfWhatWasHit()
     {
         PlayerPrefs.SetInt("Stage1", 1);

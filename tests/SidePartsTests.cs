@@ -7,16 +7,18 @@ public class SidePartsTests : GameTest
     [Fact]
     public void TheSoundPanelStepsTheVolumeAndCyclesTheSounds()
     {
-        for (int i = 0; i < 11; i++) { Run("send BGMSEManager OnClickSEDown"); }
+        AudioSource[] sources = MonoSingleton<SoundManager>.instance.GetComponents<AudioSource>();
+        Assert.Equal("[sound] ID3_B_2\n", Run("send BGMSEManager OnClickSys"));
+        foreach (AudioSource se in sources) { Assert.Equal(0.85f, se.volume, 0.0001f); }
+        Assert.Contains("text 0.8", Run("send BGMSEManager OnClickSEDown", "show Text"));
+        for (int i = 0; i < 10; i++) { Run("send BGMSEManager OnClickSEDown"); }
         Assert.Contains("text 0.0", Run("show Text"));
-        AudioSource source = MonoSingleton<SoundManager>.instance.GetComponent<AudioSource>();
-        float before = source.volume;
+        float before = sources[0].volume;
         Assert.Contains("text 0.1", Run("send BGMSEManager OnClickSEUp", "show Text"));
-        Assert.Equal(before + 0.05f, source.volume, 0.0001f);
+        Assert.Equal(before + 0.05f, sources[0].volume, 0.0001f);
         for (int i = 0; i < 10; i++) { Run("send BGMSEManager OnClickSEUp"); }
         Assert.Contains("text 1.0", Run("show Text"));
 
-        Assert.Equal("[sound] ID3_B_2\n", Run("send BGMSEManager OnClickSys"));
         Assert.Equal("[sound] ID3_B_3\n", Run("send BGMSEManager OnClickSys"));
         Assert.Equal("[sound] ID3_B\n", Run("send BGMSEManager OnClickSys"));
         foreach (AudioSource se in MonoSingleton<SoundManager>.instance.GetComponents<AudioSource>()) { Assert.Equal(1.0f, se.volume, 0.0001f); }
@@ -27,18 +29,6 @@ public class SidePartsTests : GameTest
         Assert.Equal("[sound] ID7_A_sk280\n", Run("frames 31", "send BGMSEManager OnClickCol2"));
         Assert.Equal("[sound] ID8_B_sk380\n", Run("frames 31", "send BGMSEManager OnClickCol3"));
         Assert.Equal("[sound] ID8_A_sk380\n", Run("frames 31", "send BGMSEManager OnClickCol3"));
-        Assert.Equal("", Run("send BGMSEManager OnClickBGM"));
-    }
-
-    [Fact]
-    public void TheBgmFadesOutOnAClearPlaysTheJingleAndFadesInOnTheMap()
-    {
-        OpenStage(0);
-        Run("contact Target ClearTrigger", "frames 1");
-        Assert.Equal(new[] { "BGMFadeOut" }, Get<Animator>("BGM").triggers);
-        Assert.Equal("[sound] ID2_B_comp\n", Run("send BGM OnEndFadeOut"));
-        Run("frames 160");
-        Assert.Equal(new[] { "BGMFadeOut", "BGMFadeIn" }, Get<Animator>("BGM").triggers);
     }
 
     [Fact]

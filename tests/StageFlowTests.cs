@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -56,6 +57,7 @@ public class StageFlowTests : GameTest
         Assert.True(Find("TargetImage").activeSelf);
         Assert.Equal(1.0f, Get<SpriteRenderer>("GoalImage").color.a);
         Assert.Contains("BGMFadeOut", Get<Animator>("BGM").triggers);
+        Assert.Equal("[sound] ID2_B_comp\n", Run("send BGM OnEndFadeOut"));
         Assert.Contains("Expand", Get<Animator>("ClearCircle").triggers);
         Assert.True(File.Exists(ScreenShot.fileName));
 
@@ -101,8 +103,9 @@ public class StageFlowTests : GameTest
     public void TheRateDialogOnTheReviewClearMovesTheNextReview(string button, int next, string ev)
     {
         PlayerPrefs.SetInt("ClearStage", 24);
-        PlayerPrefs.SetInt("AdStage", 6);
-        OpenStage(0);
+        PlayerPrefs.SetInt("AdStage", InterAdManager.adCount);
+        PlayerPrefs.SetInt("Stage1", 1);
+        OpenStage(1);
         string shown = ClearStage();
         Assert.Contains("[dialog] Congratulations! You have cleared 25 stages. / If you enjoy playing this app, "
             + "would you mind taking a moment to rate it? [Rate app] [Later] [No, thanks]", shown);
@@ -139,11 +142,11 @@ public class StageFlowTests : GameTest
     {
         OpenStage(0);
         GameObject target = Find("Target");
-        Run("send Retry OnRetry", "frames 20");
+        Assert.Single(Regex.Matches(Run("send Retry OnRetry", "frames 20"), "/ Start /"));
         Assert.Equal("Main StageBase Stage00\n", Run("scenes"));
         Assert.False(target);
         Assert.NotNull(Find("Target"));
-        Run("frames 35");
+        Assert.DoesNotContain("/ Start /", Run("frames 35"));
         Assert.Equal(0.0f, Get<Image>("WhiteFade").color.a);
     }
 

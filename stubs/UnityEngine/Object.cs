@@ -139,7 +139,6 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
@@ -192,8 +191,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public bool activeSelf { get; internal set; } = true;
         public Transform transform { get; private set; }
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name) : this(name, Engine.CurrentScene()) { }
 

@@ -6,12 +6,9 @@ namespace UnityEngine
     [Flags]
     public enum RigidbodyConstraints2D
     {
-        None = 0,
         FreezePositionX = 1,
         FreezePositionY = 2,
-        FreezeRotation = 4,
-        FreezePosition = 3,
-        FreezeAll = 7
+        FreezeRotation = 4
     }
 
     // Mass 1, no gravity: each frame the velocity moves the position, except on frozen axes.

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     public struct Touch
     {
@@ -175,11 +175,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0)
         {
             return Get(key) is int i ? i : defaultValue;
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return Get(key) is float f ? f : defaultValue;
         }
 
         public static void SetInt(string key, int value)
