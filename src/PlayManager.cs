@@ -110,7 +110,11 @@ public class PlayManager : MonoBehaviour
                 if (nextStageNo != -1)
                 {
                     string nextKey = "Stage" + nextStageNo;
-                    PlayerPrefs.SetInt(nextKey, 1);
+                    // A stage already cleared by another route stays cleared.
+                    if (PlayerPrefs.GetInt(nextKey) == 0)
+                    {
+                        PlayerPrefs.SetInt(nextKey, 1);
+                    }
                 }
             }
 

@@ -4,9 +4,10 @@ public class TargetImage : MonoBehaviour
 {
 	/// <summary>
 	/// Time and bRotate are static, so Rotate() starts every TargetImage at once from one shared
-	/// clock.
+	/// clock, which the first TargetImage to update in a frame advances.
 	/// </summary>
 	static float time;
+	static int frame;
 
 	[SerializeField]float waitTime, rotateTime, timeMax;
 	static bool bRotate;
@@ -22,7 +23,7 @@ public class TargetImage : MonoBehaviour
     {
 		if(!bRotate) { return; }
 
-		time += Time.deltaTime;
+		if(frame != Time.frameCount) { frame = Time.frameCount; time += Time.deltaTime; }
 		if(time < waitTime) {
 			// Keeps the sound re-armed through the wait so it plays once when the spin begins.
 			bSound = true;

@@ -47,7 +47,11 @@ public class StageFlowTests : GameTest
     public void ClearingAStageSavesItOpensTheNextAndReturnsToTheMap()
     {
         OpenStage(0);
-        string cleared = Run("contact Target ClearTrigger", "frames 1");
+        TargetImage second = new GameObject("TargetImage2").AddComponent<TargetImage>();
+        Engine.SetField(second, "waitTime", 0.5f);
+        Engine.SetField(second, "rotateTime", 1.0f);
+        Engine.SetField(second, "timeMax", 2.0f);
+        string cleared = Run("frames 1", "contact Target ClearTrigger", "frames 1");
         Assert.Contains("[sound] ID9_B_comp", cleared);
         Assert.Contains("[Social] ReportScore LEADERBOARD_ID 1", cleared);
         Assert.Contains("[Social] ReportProgress ACHIEVEMENT_ID_1 100", cleared);
@@ -64,7 +68,8 @@ public class StageFlowTests : GameTest
         string back = Run("frames 40");
         Assert.Contains("[sound] ID10_A_comp", back);
         Assert.Contains("Not show InterAd", back);
-        Assert.NotEqual(0.0f, Find("TargetImage").transform.rotation.eulerAngles.z);
+        // Both target images share one clock, 41 frames after the clear: 11 frames past the wait.
+        Assert.Equal(66.0f, Find("TargetImage").transform.rotation.eulerAngles.z, 0.1f);
         Run("frames 120");
         Assert.Equal("Main StageSelect\n", Run("scenes"));
         Assert.Equal(Find("Button00").transform.position, Find("GoalImage").transform.position);
@@ -74,6 +79,12 @@ public class StageFlowTests : GameTest
         OpenStage(0);
         Assert.DoesNotContain("ReportScore", ClearStage());
         Assert.Equal("Stage1=1 Stage2=0 ClearStage=1\n", Run("prefs Stage1 Stage2 ClearStage"));
+
+        // Stage 2 was cleared by another route before stage 1's first clear, and stays cleared.
+        PlayerPrefs.SetInt("Stage2", 2);
+        OpenStage(1);
+        ClearStage();
+        Assert.Equal("Stage1=2 Stage2=2 ClearStage=2\n", Run("prefs Stage1 Stage2 ClearStage"));
     }
 
     [Fact]

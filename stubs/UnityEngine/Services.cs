@@ -45,6 +45,7 @@ namespace UnityEngine
     {
         public static float deltaTime { get { return 1f / 60f; } }
         public static float time { get { return Engine.frameCount / 60f; } }
+        public static int frameCount { get { return Engine.frameCount; } }
     }
 
     public static class Screen
