@@ -7,7 +7,6 @@ public class BGM : MonoBehaviour
     /// </summary>
     static Animator anim;
 
-    public BGM() { }
 	void Start()
     {
         anim = GetComponent<Animator>();

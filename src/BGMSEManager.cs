@@ -10,8 +10,6 @@ public class BGMSEManager : MonoBehaviour
 	/// </summary>
 	static float volume;
 
-	public BGMSEManager() {}
-	
 	// Use this for initialization
 	void Start () {
 		sysCount = 1;

@@ -3,8 +3,6 @@ using UnityEngine.SceneManagement;
 
 public class Back : MonoBehaviour
 {
-	public Back() {}
-	
 	public void OnBack() {
         MonoSingleton<SoundManager>.instance.PlaySE("Button", false);
 		TransitionManager.BackToMap();

@@ -5,8 +5,6 @@ public class Drag : MonoBehaviour
 	[SerializeField]UFO.Ship ship;
 	float sumDragLength;
 
-    public Drag() { }
-
 	/// <summary>
 	/// The tutorial counts as done once summed drag movement passes 20, in the ship's scaled delta
 	/// units.

@@ -5,7 +5,6 @@ public class DragMove : MonoBehaviour
 	Vector3 start, end, center;
 	float time, maxTime = 1.5f;
 
-	public DragMove() { }
     void Start()
     {
 		time = 0.0f;

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class RequestReview
 {
-	public RequestReview() {}
-
 	/// <summary>
 	/// Shows the rating dialog only when the cleared stage count equals the stored review stage, so
 	/// missing keys (both default 0) never match a real clear count above zero.

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class RightTree : MonoBehaviour {
 
-	public RightTree() {}
-	
 	// Use this for initialization
 	void Start () {
 		Camera cam = Camera.main;

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class RightWall : MonoBehaviour {
 
-	public RightWall() {}
-	
 	// Use this for initialization
 	void Start () {
 		Camera cam = Camera.main;

@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class ShipCollider : MonoBehaviour
 {
-	public ShipCollider() { }
     void Start()
     {
     }

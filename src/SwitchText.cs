@@ -4,7 +4,6 @@ public class SwitchText : MonoBehaviour
 {
 	SpriteRenderer japaneseText, englishText;
 
-	public SwitchText() { }
 	void SetJapaneseText(bool bJapanese) {
 		japaneseText.gameObject.SetActive(bJapanese);
 		englishText.gameObject.SetActive(!bJapanese);

@@ -4,7 +4,6 @@ public class Target : MonoBehaviour
 {
     bool bCheck, bFirstCollision;
 
-    public Target() { }
     void Start()
     {
         bCheck = false;

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class Tutorial : MonoBehaviour
 {
-	public Tutorial() {}
-	
 	// Use this for initialization
 	void Start () {
 		// Only this component's presence in the scene switches the tutorial on.

@@ -17,7 +17,6 @@ public class TutorialManager : MonoBehaviour
 	int tutorialStep;
 	bool bSwitch;
 
-	public TutorialManager() {}
 	public static void StartTutorial() { bActive = true; }
 	
 	// Use this for initialization

@@ -5,8 +5,6 @@ public class VacuumTutorial : MonoBehaviour
 	[SerializeField]Target target;
 	[SerializeField]UFO.Light ufo_light;
 
-	public VacuumTutorial() {}
-	
 	public bool IsTouchTarget() {
 		// True while the beam's polygon collider touches the target's circle collider.
 		return ufo_light.GetComponent<PolygonCollider2D>().IsTouching(target.GetComponent<CircleCollider2D>());

@@ -7,7 +7,6 @@ namespace UFO
 		[SerializeField]float power, charge_time;
 		float charge;
 
-		public Light() { }
 		void ActivateCollider(bool bActive) {
 			this.GetComponent<PolygonCollider2D>().enabled = bActive;
 		}

@@ -11,7 +11,6 @@ namespace UFO
 		Vector2 prevPosition;
 		float deltaMagnitude;
 
-		public Ship() { }
 		public float GetDeltaMagnitude() { return deltaMagnitude; }
 		void Deceleration() {
 			GetComponent<Rigidbody2D>().velocity *= (1.0f - Time.deltaTime * 5.0f);
