@@ -130,16 +130,14 @@ public class GameManager : MonoBehaviour
         sounds.Add("ClearRotate", "Sounds/SE/ID10_A_comp");
         soundManager.AddSEs(sounds, 0.85f);
 
-        var soundManager2 = MonoSingleton<SoundManager>.instance;
         sounds = new Dictionary<string, string>();
         sounds.Add("CollisionObstacle", "Sounds/SE/ID6_A_comp");
         sounds.Add("CollisionPiston", "Sounds/SE/ID8_A_comp");
-        soundManager2.AddSEs(sounds, 0.7f);
+        soundManager.AddSEs(sounds, 0.7f);
 
-        var soundManager3 = MonoSingleton<SoundManager>.instance;
         sounds = new Dictionary<string, string>();
         sounds.Add("CollisionPlank", "Sounds/SE/ID7_A_comp");
-        soundManager3.AddSEs(sounds, 0.5f);
+        soundManager.AddSEs(sounds, 0.5f);
 
         // 0番目のステージからスタートするようにしておく.
         // ゲームにしろエディタにしろ.
@@ -202,7 +200,7 @@ public class GameManager : MonoBehaviour
         screenRate = 0.01f*(b-a);
         // aspect*16/9 is 1 for a 9:16 portrait screen. Example: 1536x2048 gives 0.75*16/9, about
         // 1.33.
-        float width = (float)Screen.width/(float)Screen.height;
+        float width = (float)Screen.width/Screen.height;
         mapRate = width*16/9;
     }
 
