@@ -50,7 +50,7 @@ public class Bar : MonoBehaviour
     {
         parent = GetComponentInParent<ButtonParent>();
         startNo = parent.stageNo;
-        endNo = StageNoManager.prebStage[startNo];
+        endNo = StageNoManager.prevStage[startNo];
 
         Color imageColor = image.color;
         // Hidden until Initialize has placed it.

@@ -15,7 +15,7 @@ public class CircleButton : MonoBehaviour
         }
 
         MonoSingleton<SoundManager>.instance.PlaySE("Button", false);
-        GoalImage.SetStagePostion(transform.position, transform.position);
+        GoalImage.SetStagePosition(transform.position, transform.position);
         TransitionManager.MapToGame(stageNo);
     }
 }

@@ -200,8 +200,8 @@ public class GameManager : MonoBehaviour
         screenRate = 0.01f*(b-a);
         // aspect*16/9 is 1 for a 9:16 portrait screen. Example: 1536x2048 gives 0.75*16/9, about
         // 1.33.
-        float width = (float)Screen.width/Screen.height;
-        mapRate = width*16/9;
+        float aspect = (float)Screen.width/Screen.height;
+        mapRate = aspect*16/9;
     }
 
     void Start()

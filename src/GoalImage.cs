@@ -31,7 +31,7 @@ public class GoalImage : MonoBehaviour
         
         //スプライトポインタ取得
         sprite = GetComponent<SpriteRenderer>();
-        // The image starts fully transparent until MovoToStageInitialize or MovoToGoalInitialize.
+        // The image starts fully transparent until MoveToStageInitialize or MoveToGoalInitialize.
         Color c = sprite.color;
         c.a = 0;
         sprite.color = c;
@@ -95,7 +95,7 @@ public class GoalImage : MonoBehaviour
     }
 
     // 設定開始
-    public static void SetStagePostion( Vector3 originalPos, Vector3 jumpingPos )
+    public static void SetStagePosition( Vector3 originalPos, Vector3 jumpingPos )
     {
         // Must be called before MoveToStage or MoveToGoal; both positions default to the world
         // origin.
@@ -104,7 +104,7 @@ public class GoalImage : MonoBehaviour
     }
     
     // 表示アルファを1に
-    static void ImageVisialize()
+    static void ImageVisualize()
     {
         // sprite is assigned in Start, so these static calls need a GoalImage whose Start has
         // already run.
@@ -114,7 +114,7 @@ public class GoalImage : MonoBehaviour
     }
     
     // 表示アルファを0に
-    public static void ImageInVisialize()
+    public static void ImageInvisualize()
     {
         Color c = sprite.color;
         c.a = 0;
@@ -125,21 +125,21 @@ public class GoalImage : MonoBehaviour
     }
     
     //ステージに行くときの初期化処理
-    public static void MovoToStageInitialize()
+    public static void MoveToStageInitialize()
     {
-        ImageVisialize();
+        ImageVisualize();
 
         // 子供を出す
         targetImage.gameObject.SetActive(true);
     }
 
     //ゴールに戻るときの初期化処理
-    public void MovoToGoalInitialize()
+    public void MoveToGoalInitialize()
     {
         // Snaps to the jump position first, so the lerp back to the goal starts where the image
         // already is.
         transform.position = stageJumpingPosition;
-        ImageVisialize();
+        ImageVisualize();
 
         // 子供を消す
         targetImage.gameObject.SetActive( false );

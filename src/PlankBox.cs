@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PlankBox : MonoBehaviour 
 {
-    void Satisfaction(ref float col)
+    void Saturate(ref float col)
     {
         if (col > 0.634f)
         {
@@ -17,8 +17,8 @@ public class PlankBox : MonoBehaviour
         float x = transform.localScale.x * 0.021f + 0.5664f;
         float y = transform.localScale.y * 0.021f + 0.5664f;
 
-        Satisfaction(ref x);
-        Satisfaction(ref y);
+        Saturate(ref x);
+        Saturate(ref y);
 
         var collider = GetComponent<BoxCollider2D>();
         collider.size = new Vector2(x, y);

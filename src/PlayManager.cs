@@ -79,7 +79,7 @@ public class PlayManager : MonoBehaviour
     void SwitchImage()
     {
         // Target and Goal are hidden, and GoalImage is shown in their place.
-        GoalImage.MovoToStageInitialize();
+        GoalImage.MoveToStageInitialize();
         target.gameObject.SetActive(false);
         goal.gameObject.SetActive(false);
     }

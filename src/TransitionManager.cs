@@ -49,7 +49,7 @@ public class TransitionManager : MonoBehaviour
 			bMapToGame = false;
         });
         fade.AfterFadeInEvent += new Action(delegate {
-            GoalImage.ImageInVisialize();
+            GoalImage.ImageInvisualize();
         });
     }
 
@@ -63,7 +63,7 @@ public class TransitionManager : MonoBehaviour
         ShareManager.bAfterClear = false;
         bMapToGame = true;
         // The goal image is reset before fading so MoveToGoal starts from its initial place.
-        goalImage.MovoToGoalInitialize();
+        goalImage.MoveToGoalInitialize();
 		nextStage = next;
 		// Clears a leftover game-to-map flag, which the fade handler checks first and would
 		// otherwise win.

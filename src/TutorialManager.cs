@@ -13,7 +13,7 @@ public class TutorialManager : MonoBehaviour
 	/// Static, so StartTutorial can be called before this Start runs; Start resets it to false, so
 	/// the Tutorial component must start afterwards for it to stay on.
 	/// </summary>
-	[SerializeField]static bool bActive;
+	static bool bActive;
 	int tutorialStep;
 	bool bSwitch;
 
