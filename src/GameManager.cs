@@ -94,14 +94,14 @@ public class GameManager : MonoBehaviour
 
     public static void GoNextStage()
     {
-        string nextStage = string.Empty;
+        string openStage = string.Empty;
         int nSceneCount = SceneManager.sceneCount;
         // With exactly three scenes, the third is taken as the open stage and unloaded. Otherwise
         // only StageBase is unloaded.
         if (nSceneCount == 3)
         {
-            nextStage = SceneManager.GetSceneAt(2).name;
-            SceneManager.UnloadScene(nextStage);
+            openStage = SceneManager.GetSceneAt(2).name;
+            SceneManager.UnloadScene(openStage);
         }
         SceneManager.UnloadScene("StageBase");
 

@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class PlankBox : MonoBehaviour 
 {
-    void Saturate(ref float col)
+    void Saturate(ref float size)
     {
-        if (col > 0.634f)
+        if (size > 0.634f)
         {
-            col = 0.634f;
+            size = 0.634f;
         }
     }
     // Use this for initialization
