@@ -35,7 +35,7 @@ public class InterAdManager : MonoBehaviour
     private bool IsShowAdfurikun()
     {
         // ジャパンならアドファーで
-        bool bIsJapan = (Application.systemLanguage == SystemLanguage.Japanese );
+        bool bIsJapan = Application.systemLanguage == SystemLanguage.Japanese;
         // Japanese system language always uses Adfurikun. Elsewhere Adfurikun is used only while
         // AppLovin has no preloaded interstitial, and a preload starts for next time.
         if (bIsJapan )
